@@ -18,7 +18,7 @@ namespace FngKbdConfig
 		private Control[] optionControls;
 
 		// a file without BOM is read and written back in the system's code page (UTF-8 without BOM on Mono)
-		private static readonly Encoding defaultEncoding = Encoding.Default.CodePage == 65001 ? new UTF8Encoding(false) : Encoding.Default;
+		private static readonly Encoding defaultEncoding = Encoding.Default.CodePage == Encoding.UTF8.CodePage ? new UTF8Encoding(false) : Encoding.Default;
 
 		#endregion
 
